@@ -29,7 +29,7 @@ public class GameManagerFree : MonoBehaviour {
     {
         // The saved car number is 1-based and defaults to 1, which selects Vehicles[0]. A stored
         // 0, or a value above the array length, throws here.
-        int randomNumber = PlayerPrefs.GetInt("Car", 1);
+        int randomNumber = PlayerPrefs.GetInt("Vehicle", 1);
         randomNumber--;
         Vehicles[randomNumber].SetActive(true);
         RCC_Settings.instance.controllerType = RCC_Settings.ControllerType.Mobile;

@@ -123,6 +123,7 @@ public class GameManagerScript : MonoBehaviour {
 
     }
     public void RateUs () {
+        Application.OpenURL ("https://play.google.com/store/apps/details?id=com.example.car.drifting.simulator.free&hl=en");
     }
 
     public void Pause () {

@@ -19,9 +19,9 @@ public class LevelManager : MonoBehaviour
     void Awake()
     {
         RCC_Settings.instance.controllerType = RCC_Settings.ControllerType.Mobile;
-        // The saved car number is 1-based and the array is 0-based, so "Car" = 3 selects
+        // The saved car number is 1-based and the array is 0-based, so "Vehicle" = 3 selects
         // Vehicles[2]; a missing key gives 1, the first vehicle.
-        int character = PlayerPrefs.GetInt("Car", 1) - 1;      
+        int character = PlayerPrefs.GetInt("Vehicle", 1) - 1;      
         Vehicles[character].SetActive(true);
         // Fetched here in Awake so Start can pass it the briefing text.
         tEffect = FindObjectOfType<TypeWriterEffect>();

@@ -368,10 +368,12 @@ public class MenuManager : MonoBehaviour
 
     public void MoreGames()
     {
+        Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Games");
     }
 
     public void militaryAdd()
     {
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.military.truck.driving");
     }
 
     void OffText1()
