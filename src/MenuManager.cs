@@ -147,6 +147,12 @@ public class MenuManager : MonoBehaviour
 
     }
 
+    private void OnDestroy()
+    {
+        // The rewarded ad outlives this scene, so its handler must not call this menu once it is gone.
+        this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+    }
+
     private void Update()
     {
         // These flags are polled every frame, so the buttons turn off as soon as a flag reads 1.

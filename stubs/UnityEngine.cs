@@ -547,6 +547,10 @@ namespace UnityEngine
             g.destroyed = true;
             foreach (Component c in g.components)
             {
+                if (c is MonoBehaviour b && b.awoken)
+                {
+                    Send(b, "OnDestroy");
+                }
                 c.destroyed = true;
                 components.Remove(c);
             }
