@@ -45,6 +45,12 @@ static class Play
         Start("LS-1", new object[] { "Level", level }.Concat(prefs).ToArray());
     }
 
+    /// <summary>How many times the stand-ins printed that since the scene started.</summary>
+    public static int Printed(string text)
+    {
+        return Output.ToString().Split(text).Length - 1;
+    }
+
     public static void Do(params string[] lines)
     {
         foreach (string line in lines)
