@@ -52,23 +52,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void BuyingAVehicleTakesItsPriceAndUnlocksIt()
-    {
-        Start("MainMenu", "Coins", 2500);
-        Do("wait 0.1", "click Garage Play", "click Garage thisWeapon Vehicles/1", "click Garage NextWeapon Vehicles/3", "wait 0.1",
-            "click Garage BuyWeapon Buy");
-        Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
-        Assert.Equal("Unlocked", PlayerPrefs.GetString("3"));
-        Assert.False(Shown("Vehicles/3/Buy"));
-        Assert.False(Shown("Vehicles/3/VehiclePrice"));
-        Assert.True(Obj("Vehicles/3/Select").GetComponent<Image>().enabled);
-        Assert.True(Shown("PurchaseSuccessful"));
-        Do("wait 2.1");
-        Assert.False(Shown("PurchaseSuccessful"));
-    }
-
-    [Fact]
-    public void BuyingWithTooFewCoinsChangesNothing()
+    public void BuyingAVehicleTakesItsPriceAndUnlocksItOnlyWithEnoughCoins()
     {
         Start("MainMenu", "Coins", 1500);
         Do("wait 0.1", "click Garage Play", "click Garage thisWeapon Vehicles/1", "click Garage NextWeapon Vehicles/3", "wait 0.1",
@@ -80,6 +64,17 @@ public class GarageTests
         Assert.True(Shown("InsufficientBalance"));
         Do("wait 2.1");
         Assert.False(Shown("InsufficientBalance"));
+
+        PlayerPrefs.SetInt("Coins", 2500);
+        Do("click Garage BuyWeapon Buy");
+        Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal("Unlocked", PlayerPrefs.GetString("3"));
+        Assert.False(Shown("Vehicles/3/Buy"));
+        Assert.False(Shown("Vehicles/3/VehiclePrice"));
+        Assert.True(Obj("Vehicles/3/Select").GetComponent<Image>().enabled);
+        Assert.True(Shown("PurchaseSuccessful"));
+        Do("wait 2.1");
+        Assert.False(Shown("PurchaseSuccessful"));
     }
 
     [Fact]
