@@ -131,7 +131,7 @@ namespace UnityEngine
         readonly List<Transform> children = new List<Transform>();
 
         public Vector3 position;
-        public Quaternion rotation = Quaternion.identity;
+        public Quaternion rotation;
         public Transform parent { get; private set; }
         public int childCount => children.Count;
 
@@ -284,15 +284,13 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
-        public static Quaternion identity => new Quaternion { w = 1 };
     }
 
     public static class Mathf
     {
         public static int RoundToInt(float f)
         {
-            return (int)Math.Round(f, MidpointRounding.ToEven);
+            return (int)Math.Round(f);
         }
     }
 
