@@ -98,6 +98,11 @@ public class RaceTests
         Assert.Equal("2", Text("Place"));
         Do("move Car1 100 0 100", "wait 0.04");
         Assert.Equal("1", Text("Place"));
+        Do("move TruckA 0 0 100", "wait 0.04", "move TruckA 100 0 100", "wait 0.04", "move TruckA 100 0 0", "wait 0.04");
+        Assert.Equal("2", Text("Place"));
+        Do("move Car1 100 0 0", "wait 0.04", "move Car1 0 0 0", "wait 0.04");
+        Assert.Equal("2", Text("Lap"));
+        Assert.Equal("1", Text("Place"));
     }
 
     [Fact]
@@ -146,7 +151,7 @@ public class RaceTests
         Assert.Equal(0.58f, Obj("DamageBar").GetComponent<Image>().fillAmount);
         Do("hit Car1 TruckA 50", "wait 1.9");
         Assert.False(Shown("GameOver"));
-        Do("wait 0.2", "hit Car1 TruckB 50", "wait 3");
+        Do("wait 0.2");
         Assert.True(Shown("GameOver"));
         Assert.Equal(1, Printed(UnityAd));
     }
