@@ -96,6 +96,9 @@ public static class Commands
         Console.WriteLine("scene " + Engine.SceneName + ", time scale " + Time.timeScale + ", quality "
             + QualitySettings.GetQualityLevel() + ", listener volume " + AudioListener.volume);
         Console.WriteLine("prefs " + string.Join(", ", Engine.Prefs.Select(p => p.Key + "=" + p.Value)));
+        RCC_Settings settings = RCC_Settings.instance;
+        Console.WriteLine("car settings: controller " + settings.controllerType + ", behavior " + settings.behaviorType
+            + ", steering wheel " + settings.useSteeringWheelForSteering + ", accelerometer " + settings.useAccelerometerForSteering);
         foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy))
         {
             string parts = string.Concat(g.GetComponents<Component>().Select(c => c switch
