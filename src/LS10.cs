@@ -152,7 +152,7 @@ public class LS10 : MonoBehaviour
     /// </summary>
     void Delay2Sec()
     {
-        if (playerTruckPos.text.ToString()=="1")
+        if (playerTruckPos.text=="1")
         {
             Invoke("CallGameCompete", 1f);
         }

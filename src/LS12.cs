@@ -147,7 +147,7 @@ public class LS12 : MonoBehaviour
     void Delay2Sec()
     {
         // Only the text "2" completes the level. Any other text, "1" included, leads to game over.
-        if (playerTruckPos.text.ToString()=="2")
+        if (playerTruckPos.text=="2")
         {
             Invoke("CallGameCompete", 1f);
         }

@@ -176,7 +176,7 @@ public class LS17 : MonoBehaviour
     /// </summary>
     void Delay2Sec()
     {
-        if (playerTruckPos.text.ToString()=="1")
+        if (playerTruckPos.text=="1")
         {
             Invoke("CallGameCompete", 1f);
         }

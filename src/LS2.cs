@@ -99,7 +99,7 @@ public class LS2 : MonoBehaviour
     void Delay2Sec()
     {
         // Only a displayed "1" completes the level. Any other text leads to game over.
-        if (playerTruckPos.text.ToString()=="1")
+        if (playerTruckPos.text=="1")
         {
             Invoke("CallGameCompete", 1f);
         }

@@ -177,7 +177,7 @@ public class LS20 : MonoBehaviour
     void Delay2Sec()
     {
         // Only place "2" completes this level. The text is read when this call fires.
-        if(playerTruckPos.text.ToString() == "2")
+        if(playerTruckPos.text == "2")
         {
             Invoke("CallGameCompete", 1f);
         }

@@ -150,7 +150,7 @@ public class LS22 : MonoBehaviour
     void Delay2Sec()
     {
         // Only first place completes the level. The place is read when this fires, not at lap 3.
-        if (playerTruckPos.text.ToString() == "1")
+        if (playerTruckPos.text == "1")
         {
             Invoke("CallGameCompete", 1f);
         }

@@ -229,7 +229,7 @@ public class LS23 : MonoBehaviour
     void Delay2Sec()
     {
         // Only place "1" completes the level; the text is read when this fires.
-        if (playerTruckPos.text.ToString() == "1")
+        if (playerTruckPos.text == "1")
         {
             Invoke("CallGameCompete", 1f);
         }

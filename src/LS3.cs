@@ -98,7 +98,7 @@ public class LS3 : MonoBehaviour
     void Delay2Sec()
     {
         // Only first place completes the level.
-        if (playerTruckPos.text.ToString() == "1")
+        if (playerTruckPos.text == "1")
         {
             Invoke("CallGameCompete", 1f);
         }

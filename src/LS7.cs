@@ -148,7 +148,7 @@ public class LS7 : MonoBehaviour
     void Delay2Sec()
     {
         // Only first place completes the level; the text is read when this fires.
-        if (playerTruckPos.text.ToString() == "1")
+        if (playerTruckPos.text == "1")
         {
             Invoke("CallGameCompete", 1f);
         }

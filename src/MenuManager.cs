@@ -244,7 +244,7 @@ public class MenuManager : MonoBehaviour
 
             // Only children with one-character names count, and guns is indexed by child position,
             // so the order of weaponsPanel's children must match the guns array.
-            if (weaponsPanel.transform.GetChild(i).name.ToCharArray().Length == 1)
+            if (weaponsPanel.transform.GetChild(i).name.Length == 1)
             {
                 if (weaponsPanel.transform.GetChild(i).gameObject.activeSelf == true) {
 
@@ -332,7 +332,7 @@ public class MenuManager : MonoBehaviour
             for (int i = 0; i < weaponsPanel.transform.childCount; i++)
             {
 
-                if (weaponsPanel.transform.GetChild(i).name.ToCharArray().Length == 1)
+                if (weaponsPanel.transform.GetChild(i).name.Length == 1)
                 {
                     if (weaponsPanel.transform.GetChild(i).gameObject.activeSelf == true)
                     {
