@@ -476,12 +476,11 @@ public class MenuManager : MonoBehaviour
     }
     public void RequestRewardBasedVideo()
     {
-        string adUnitId = rewardedAdID;
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
 
         // Load the rewarded video ad with our request.
-        this.rewardBasedVideo.LoadAd(request, adUnitId);
+        this.rewardBasedVideo.LoadAd(request, rewardedAdID);
     }
 
     public void ShowRewardedVideoAds()
@@ -504,9 +503,6 @@ public class MenuManager : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
-
         ResultImage.SetActive(true);
         ResultImage.GetComponentInChildren<Text>().text = "Great, you have been rewarded with 500 coins";
         Invoke("Setoff", 2);

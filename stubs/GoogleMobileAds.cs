@@ -18,8 +18,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     public class InterstitialAd
@@ -72,14 +70,14 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
-        /// <summary>The player watches to the end, so the reward of the ad unit (1 "Reward", the default) is given.</summary>
+        /// <summary>The player watches to the end, so the reward is given.</summary>
         public void Show()
         {
             if (loaded)
             {
                 loaded = false;
                 Console.WriteLine("GoogleMobileAds: rewarded video " + adUnitId + " shown");
-                OnAdRewarded?.Invoke(this, new Reward { Type = "Reward", Amount = 1 });
+                OnAdRewarded?.Invoke(this, new Reward());
             }
         }
     }
