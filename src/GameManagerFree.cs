@@ -29,11 +29,11 @@ public class GameManagerFree : MonoBehaviour {
     {
         // The saved car number is 1-based and defaults to 1, which selects Vehicles[0]. A stored
         // 0, or a value above the array length, throws here.
-        int randomNumber = PlayerPrefs.GetInt("Vehicle", 1);
-        randomNumber--;
-        Vehicles[randomNumber].SetActive(true);
+        int character = PlayerPrefs.GetInt("Vehicle", 1);
+        character--;
+        Vehicles[character].SetActive(true);
         RCC_Settings.instance.controllerType = RCC_Settings.ControllerType.Mobile;
-        this.Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[randomNumber].transform;
+        this.Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[character].transform;
 
         //Setting the Car in Start :)
         RCC_CarControllerV3.Instance.transform.position = Pos[0].transform.position;

@@ -400,10 +400,10 @@ public class MenuManager : MonoBehaviour
         // The price comes from the text shown under the object named "VehiclePrice".
         // GameObject.Find only returns active objects, so that object must be active, and its text
         // must parse as an integer.
-        int coins = int.Parse(GameObject.Find("VehiclePrice").GetComponentInChildren<Text>().text);
+        int price = int.Parse(GameObject.Find("VehiclePrice").GetComponentInChildren<Text>().text);
 
 
-        if (PlayerPrefs.GetInt("Coins", 0) < coins)
+        if (PlayerPrefs.GetInt("Coins", 0) < price)
         {
             UnsuffiecentBalance.gameObject.SetActive(true);
             Invoke("OffText1", 2);
@@ -412,7 +412,7 @@ public class MenuManager : MonoBehaviour
         {
             // The price is subtracted only after the balance check above, so the stored balance
             // never goes negative here. With 1200 coins and a price of 800, 400 remain.
-            PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) - coins);
+            PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) - price);
             // The parent object's name is the unlock key, stored with the value "Unlocked".
             PlayerPrefs.SetString(buyButton.gameObject.transform.parent.gameObject.name, "Unlocked");
             this.coins.text = PlayerPrefs.GetInt("Coins", 0).ToString();
